@@ -23,14 +23,13 @@ namespace ResxEdit
         static private ResxDemo resx_current;
         /// <summary>
         /// Values 1 and 2 select the first and third files, and every other value, including the
-        /// default 0, selects the second. Assigning it before Init runs leaves resx_current null,
-        /// because the files are not loaded yet.
+        /// default 0, selects the second.
         /// </summary>
         static public int languageflag { get { return _languageflag; } set { _languageflag = value; if (_languageflag == 2)  resx_current = resx_file3;  else  if (_languageflag == 1)  resx_current = resx_file1;  else resx_current = resx_file2; } }
         static private int _languageflag = 0;
         /// <summary>
         /// Reads config.txt next to the executable and loads all three resource files. It must run
-        /// before languageflag is set or any lookup is made.
+        /// before any lookup is made.
         /// </summary>
         static public void Init()
         {
@@ -40,6 +39,7 @@ namespace ResxEdit
             resx_file1 = new ResxDemo(resx_file1name);
             resx_file2 = new ResxDemo(resx_file2name);
             resx_file3 = new ResxDemo(resx_file3name);
+            languageflag = _languageflag;
         }
         static private void getresxfilename()
         {
