@@ -50,30 +50,36 @@ namespace ResxEdit
             int i = 0;
             // Only the first three lines are used; later lines are read and skipped. With fewer
             // than three lines, the remaining file names stay null.
-            while ((line = r.ReadLine()) != null)
+            try
             {
-                // Each line must read header/filename. A line without a slash throws
-                // IndexOutOfRangeException at strname[1], and anything after a second slash is
-                // ignored.
-                string[] strname = line.Split('/');
-                if (i == 0) 
-                { resx_file1header = strname[0];
-                resx_file1name = strname[1];
-                }
-                if (i == 1)
+                while ((line = r.ReadLine()) != null)
                 {
-                    resx_file2header = strname[0];
-                    resx_file2name = strname[1];
+                    // Each line must read header/filename. A line without a slash throws
+                    // IndexOutOfRangeException at strname[1], and anything after a second slash is
+                    // ignored.
+                    string[] strname = line.Split('/');
+                    if (i == 0) 
+                    { resx_file1header = strname[0];
+                    resx_file1name = strname[1];
+                    }
+                    if (i == 1)
+                    {
+                        resx_file2header = strname[0];
+                        resx_file2name = strname[1];
+                    }
+                    if (i == 2)
+                    {
+                        resx_file3header = strname[0];
+                        resx_file3name = strname[1];
+                    }
+                    i++;
                 }
-                if (i == 2)
-                {
-                    resx_file3header = strname[0];
-                    resx_file3name = strname[1];
-                }
-                i++;
             }
-            fs.Close();
-            r.Close();
+            finally
+            {
+                fs.Close();
+                r.Close();
+            }
         }
 
         /*************中文查英文单词************/
