@@ -169,7 +169,6 @@ namespace ResxEdit
        
         public bool savedatatofile()
         {
-            bool ret = false;
             
             // The writer rebuilds the whole file from resxlist, so entries not in the list are
             // lost.
@@ -186,7 +185,7 @@ namespace ResxEdit
                 writer.Close();
                 return true;
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
                 return false;
             }
